@@ -1,0 +1,76 @@
+using System.Drawing;
+
+namespace RobowiiL
+{
+    enum rectType {
+        rectX,
+        rectY,
+        rectZ
+    }
+
+
+    class GraphRect
+    {
+        Rectangle gf;
+
+        public GraphRect(Rectangle gf)
+        {
+            this.gf = gf;
+        }
+
+        public Rectangle GetRect()
+        {
+            return this.gf;
+        }
+
+        public void Paint(Graphics paintevent)
+        {
+            Pen axesPen = new Pen(Color.Blue);
+            paintevent.DrawLine(axesPen, gf.Left, gf.Top + gf.Height / 2, gf.Right, gf.Top + gf.Height / 2);
+        }
+
+        public void PaintXYZ(Graphics paintevent)
+        {
+            Pen axesPen = new Pen(Color.Blue);
+            paintevent.DrawLine(axesPen, gf.Left, gf.Top + gf.Height / 2, gf.Right, gf.Top + gf.Height / 2);
+            paintevent.DrawLine(axesPen, gf.Left + gf.Width / 2, gf.Top, gf.Left + gf.Width / 2, gf.Bottom);
+            paintevent.DrawLine(axesPen, gf.Left, gf.Bottom, gf.Right, gf.Top);
+        }
+        public void PaintGesture(Graphics paintevent, double[] coordI, double[] coordF)
+        {
+            float lineResult = 2f;
+            Pen diffPen = new Pen(Color.Purple,lineResult);
+            Pen testingPen = new Pen(Color.Green, lineResult);
+
+            for (int i = 1; i < 250; i++)
+            {
+                paintevent.DrawLine(diffPen, gf.Left + (i - 1) * gf.Width / 250, (float)(gf.Top + gf.Height / 2 + coordI[i - 1] * gf.Height / 10),
+                        gf.Left + i * gf.Width / 250, (float)(gf.Top + gf.Height / 2 + coordI[i] * gf.Height / 10));
+                paintevent.DrawLine(testingPen, gf.Left + (i - 1) * gf.Width / 250, (float)(gf.Top + gf.Height / 2 + coordF[i - 1] * gf.Height / 10),
+                        gf.Left + i * gf.Width / 250, (float)(gf.Top + gf.Height / 2 + coordF[i] * gf.Height / 10));
+            }
+        }
+        public void PaintGestureXYZ(Graphics paintevent, double[] coordX, double[] coordY, double[] coordZ)
+        {
+            Pen diffPen = new Pen(Color.Purple);
+            Pen testingPen = new Pen(Color.Green);
+
+            double il = gf.Left + gf.Width / 2 + (coordY[0]-coordX[0] * 0.707) * 10;
+            double ir;
+            double itop = gf.Top + gf.Height / 2 - (coordZ[0]-coordX[0]*0.707) * 10;
+            double ibottom;
+
+            for (int i = 1; i < 250; i++)
+            {
+
+
+                ir = gf.Left + gf.Width / 2 + (coordY[i]-coordX[i] * 0.707) * 10;
+                ibottom = gf.Top + gf.Height / 2  - (coordZ[i]-coordX[i] * 0.707) * 10;
+                paintevent.DrawLine(diffPen, (float)il, (float)itop, (float)ir, (float)ibottom);
+                il = ir;
+                itop = ibottom;
+
+            }
+        }
+    }
+}
