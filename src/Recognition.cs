@@ -249,7 +249,7 @@ namespace RobowiiL
             }
 
             string retmodel = null;
-            for (int j = 0; j < realGyroModel.Count; j++)
+            for (int j = 0; j < realGyroModel.Count && retmodel == null; j++)
             {
                 int tmp = realGyroModel[j].GetCount();
                 for (int k = 0; k < realAccelModel.Count; k++)
@@ -329,6 +329,7 @@ namespace RobowiiL
                 zsM = model.GetZSpeed(coord);
 
                 Model tmpModel = ModelList[0];
+                minIndex = 0;
 
                 xCoordDiff = CoordDistance(xM, yM, zM, tmpModel.GetX(coord), tmpModel.GetY(coord), tmpModel.GetZ(coord));
                 xSpeedDiff = SpeedDistance(xsM, ysM, zsM, tmpModel.GetXSpeed(coord), tmpModel.GetYSpeed(coord), tmpModel.GetZSpeed(coord));

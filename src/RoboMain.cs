@@ -359,6 +359,7 @@ namespace RobowiiL
                 BluetoothConnection.Close();
                 BluetoothConnection2.Close();
                 ConnectAll.Text = "ConnectAll";
+                allConnectionOK = false;
 
                 if (mWiimote != null)
                 {

@@ -35,6 +35,7 @@ namespace RobowiiL
             
             if (stream.Length == 0)
             {
+                stream.Close();
                 return null;
             }
             else
