@@ -119,10 +119,16 @@ namespace RobowiiL.Tests
                 pitchFast ? 1 : 0, rollFast ? 1 : 0, yawFast ? 1 : 0);
         }
 
-        /// <summary>Still reports that the controller takes for its gyro calibration, with offsets 8000, 8100, 8200.</summary>
+        /// <summary>A still remote, with these buttons held, at the gyro offsets 8000, 8100, 8200.</summary>
+        public static string Still(string buttons)
+        {
+            return Report(buttons, 0, 0, 1, 8000, 8100, 8200);
+        }
+
+        /// <summary>Still reports that the controller takes for its gyro calibration.</summary>
         public static IEnumerable<string> Calibration()
         {
-            return Enumerable.Repeat(Report("-", 0, 0, 1, 8000, 8100, 8200), 22);
+            return Enumerable.Repeat(Still("-"), 22);
         }
 
         /// <summary>
@@ -131,14 +137,14 @@ namespace RobowiiL.Tests
         /// </summary>
         public static IEnumerable<string> Gesture(double wave, int take = -1)
         {
-            yield return Report("A", 0, 0, 1, 8000, 8100, 8200);
+            yield return Still("A");
             for (int i = 0; i < 40; i++)
             {
                 double s = Math.Sin(wave * i / 10.0);
                 double wobble = take < 0 ? 0 : Math.Cos(i * 0.7 + take * 2.1);
                 yield return Report("A", 1.5 * s + 0.05 * wobble, 1 - s, 1 + wave, 8000 + (int)Math.Round(400 * s + 25 * wobble), 8100, 8200, true);
             }
-            yield return Report("-", 0, 0, 1, 8000, 8100, 8200);
+            yield return Still("-");
         }
 
         /// <summary>Connects the remote, plays the reports, waits for A's release and disconnects.</summary>

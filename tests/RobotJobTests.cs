@@ -70,7 +70,7 @@ namespace RobowiiL.Tests
         {
             WithRobots((form, predator, prey) =>
             {
-                Harness.Reports(Harness.Calibration().Concat(new[] { Harness.Report("B", 0, 0, 1, 8000, 8100, 8200), Harness.Report("-", 0, 0, 1, 8000, 8100, 8200) }));
+                Harness.Reports(Harness.Calibration().Concat(new[] { Harness.Still("B"), Harness.Still("-") }));
                 ConnectAll(form, predator, prey);
                 Assert.Equal(MessageWrite("09"), predator.Telegram());
             });

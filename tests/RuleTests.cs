@@ -10,10 +10,10 @@ namespace RobowiiL.Tests
     /// <summary>The rules beneath the jobs: resampling, the votes, the controller's filters, files, telegrams.</summary>
     public class RuleTests
     {
-        private static Model Steady(string name, double value, int samples = 250)
+        private static Model Steady(string name, double value)
         {
             Model model = new Model(name);
-            for (int i = 0; i < samples; i++)
+            for (int i = 0; i < 250; i++)
                 model.AddValue(value, value, value, i % 2 == 0, false, false, value, value, value);
             model.Interpolate();
             return model;
