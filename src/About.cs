@@ -11,7 +11,7 @@ namespace RobowiiL
         public About()
         {
             InitializeComponent();
-            this.Text = String.Format("About {0} {0}", AssemblyTitle);
+            this.Text = String.Format("About {0}", AssemblyTitle);
         }
 
         #region Accessors used from the Assembly Information

@@ -27,6 +27,7 @@ namespace RobowiiL
         {
             Pen axesPen = new Pen(Color.Blue);
             paintevent.DrawLine(axesPen, gf.Left, gf.Top + gf.Height / 2, gf.Right, gf.Top + gf.Height / 2);
+            axesPen.Dispose();
         }
 
         public void PaintXYZ(Graphics paintevent)
@@ -35,6 +36,7 @@ namespace RobowiiL
             paintevent.DrawLine(axesPen, gf.Left, gf.Top + gf.Height / 2, gf.Right, gf.Top + gf.Height / 2);
             paintevent.DrawLine(axesPen, gf.Left + gf.Width / 2, gf.Top, gf.Left + gf.Width / 2, gf.Bottom);
             paintevent.DrawLine(axesPen, gf.Left, gf.Bottom, gf.Right, gf.Top);
+            axesPen.Dispose();
         }
         public void PaintGesture(Graphics paintevent, double[] coordI, double[] coordF)
         {
@@ -49,6 +51,8 @@ namespace RobowiiL
                 paintevent.DrawLine(testingPen, gf.Left + (i - 1) * gf.Width / 250, (float)(gf.Top + gf.Height / 2 + coordF[i - 1] * gf.Height / 10),
                         gf.Left + i * gf.Width / 250, (float)(gf.Top + gf.Height / 2 + coordF[i] * gf.Height / 10));
             }
+            diffPen.Dispose();
+            testingPen.Dispose();
         }
         public void PaintGestureXYZ(Graphics paintevent, double[] coordX, double[] coordY, double[] coordZ)
         {
@@ -71,6 +75,8 @@ namespace RobowiiL
                 itop = ibottom;
 
             }
+            diffPen.Dispose();
+            testingPen.Dispose();
         }
     }
 }

@@ -432,10 +432,9 @@ namespace RobowiiL
                 // the way toward j + 1.
                 j = (int)(i * interpolationRatio);
                 t = i * interpolationRatio - j;
-                // Tangents are recomputed only when the position lands exactly on a raw sample.
-                // Every point in between reuses the last tangents, so they stay constant across
-                // one raw interval.
-                if (t == 0) //calcolo del valore di m1 se si è a cavallo di 2 punti
+                // Tangents are recomputed at the first point of each raw interval, so they stay
+                // constant across one raw interval.
+                if (i == 0 || j != (int)((i - 1) * interpolationRatio)) //calcolo del valore di m1 se si è a cavallo di 2 punti
                 {
                     if (j == 0)
                     {
@@ -493,8 +492,8 @@ namespace RobowiiL
                     }
 
                 }
-                 // caso ultimo punto
-                if (i == (MAX-1))
+                 // caso ultimo punto, and every point after the last raw sample, which has no sample j + 1
+                if (i == (MAX-1) || j == (count - 1))
                 {
                     //Valori dell'accelerazione
                      XaccInter[i] = (2 * t * t * t - 3 * t * t+ 1) * XaccSens[j]+

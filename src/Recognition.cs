@@ -163,6 +163,8 @@ namespace RobowiiL
             double xsDiff = 0;
             double[][] accelDistanceOfModels = new double[ModelList.Count][];
             double[][] gyroDistanceOfModels = new double[ModelList.Count][];
+            Array.Clear(accelIndexCount, 0, accelIndexCount.Length);
+            Array.Clear(gyroIndexCount, 0, gyroIndexCount.Length);
 
             index = 0;
             for (; index < ModelList.Count; index++)
@@ -225,6 +227,8 @@ namespace RobowiiL
         }
         private string ModelRecognition(int[] accelIndex, int[] gyroIndex)
         {
+            realAccelModel.Clear();
+            realGyroModel.Clear();
             realAccelModel.Add(new ModelNameCount(ModelList[accelIndex[0]].GetName()));
             realGyroModel.Add(new ModelNameCount(ModelList[gyroIndex[0]].GetName()));
             realAccelModel[0].IncrementCount();
@@ -314,7 +318,7 @@ namespace RobowiiL
             double xSpeedDiff = 0;
             double yCoordDiff = 0;
             double ySpeedDiff = 0;
-
+            Array.Clear(indexCount, 0, indexCount.Length);
 
             for (coord = 0; coord < 250; coord++)
             {
@@ -379,7 +383,7 @@ namespace RobowiiL
         public string LastModelRecognitionProva(int[] index)
         {
             bool found = false;
-            
+            realModel.Clear();
 
             realModel.Add(new ModelNameCount(ModelList[index[0]].GetName()));
             realModel[0].IncrementCount();

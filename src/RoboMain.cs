@@ -191,6 +191,7 @@ namespace RobowiiL
                 catch (WiimoteException ex)
                 {
                     MessageBox.Show(ex.Message, "Wiimote not found error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    mWiimote = null;
                     {
                         return 0;
                     }
@@ -229,9 +230,9 @@ namespace RobowiiL
         private void SaveAs_Click(Object sender, EventArgs e)
         {
             SaveAsDialog.Filter = "ges files (*.ges)|*.ges";
-            SaveAsDialog.ShowDialog();
-            // When the dialog is cancelled, FileName holds whatever was there before and the save
-            // still runs with it.
+            // When the dialog is cancelled, nothing is saved and fileName keeps its value.
+            if (SaveAsDialog.ShowDialog() != DialogResult.OK)
+                return;
             fileName = SaveAsDialog.FileName;
             Save_Click(this, null);
 
@@ -273,8 +274,8 @@ namespace RobowiiL
             OpenFileDialog.Filter = "ges files (*.ges)|*.ges|All files (*.*)|*.*";
             OpenFileDialog.FilterIndex = 1;
             OpenFileDialog.FileName = "";
-            OpenFileDialog.ShowDialog();
-            OpenFile(OpenFileDialog.FileName);
+            if (OpenFileDialog.ShowDialog() == DialogResult.OK)
+                OpenFile(OpenFileDialog.FileName);
         }
         private void AboutBtn_Click(Object sender, EventArgs e)
         {
@@ -385,14 +386,15 @@ namespace RobowiiL
                     BluetoothConnection.Open();
                     BluetoothConnection2.Open();
                 }
-                catch (System.IO.IOException ioex)
+                catch (Exception ioex) when (ioex is System.IO.IOException || ioex is UnauthorizedAccessException)
                 {
                     MessageBox.Show(ioex.Message, "Wrong port selected", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    BluetoothConnection.Close();
                     ConnectAll.Enabled = true;
                     return;
                 }
                 // The timeouts are set after Open. If the second port fails to open, the first one
-                // stays open, and the next click takes the close branch.
+                // is closed again, so the next click connects anew.
                 BluetoothConnection.ReadTimeout = 1500;
                 BluetoothConnection2.ReadTimeout = 1500;
                 nxtC = new nxtCommand(BluetoothConnection,BluetoothConnection2, this);
@@ -406,8 +408,11 @@ namespace RobowiiL
                 {
                     MessageBox.Show("NoWiimote Connected", "NoWiimote Connected", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     writeOnLog("No wiimote connected\n");
-                    // This return leaves the button disabled and allConnectionOK false, although
-                    // both serial ports are open.
+                    // Both ports are closed again and allConnectionOK stays false, so the next
+                    // click connects anew.
+                    BluetoothConnection.Close();
+                    BluetoothConnection2.Close();
+                    ConnectAll.Enabled = true;
                     return;
                 }
                 InitializeMotionPlus();
@@ -642,6 +647,7 @@ namespace RobowiiL
                 gfz.PaintGesture(gf, ModelList[modelIndex].GetZ(), ModelList[modelIndex].GetZF());
 
             }
+            pe.Dispose();
         }
 
         private delegate void writeOnLogDelegate(string text);
@@ -882,7 +888,7 @@ namespace RobowiiL
             this.AboutDialog.ShowIcon = false;
             this.AboutDialog.ShowInTaskbar = false;
             this.AboutDialog.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.AboutDialog.Text = "About RobowiiL RobowiiL";
+            this.AboutDialog.Text = "About RobowiiL";
             this.AboutDialog.Visible = false;
             this.AboutDialog.Load += new System.EventHandler(this.AboutDialog_Load);
             // 

@@ -41,8 +41,14 @@ namespace RobowiiL
             else
             {
                 BinaryFormatter bFormatter = new BinaryFormatter();
-                objectToSerialize = (ObjectToSerialize)bFormatter.Deserialize(stream);
-                stream.Close();
+                try
+                {
+                    objectToSerialize = (ObjectToSerialize)bFormatter.Deserialize(stream);
+                }
+                finally
+                {
+                    stream.Close();
+                }
                 return objectToSerialize;
             }
            

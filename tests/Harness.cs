@@ -95,6 +95,13 @@ namespace RobowiiL.Tests
             return answered;
         }
 
+        /// <summary>Presses the OK button of a message box.</summary>
+        public static bool Ok(Form dialog)
+        {
+            AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            return true;
+        }
+
         public static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

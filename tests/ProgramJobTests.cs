@@ -127,6 +127,11 @@ namespace RobowiiL.Tests
             Assert.True(Harness.WithDialog(() => Harness.Menu(form, "File", "Open"), dialog => FileDialogs.Answer(dialog, other)));
             Harness.Click(form, "Forward");
             Assert.Equal("Quadrato", Harness.Get<TextBox>(form, "GestureNameTB").Text);
+
+            // Cancel keeps the models in memory.
+            Assert.True(Harness.WithDialog(() => Harness.Menu(form, "File", "Open"), dialog => FileDialogs.Cancel(dialog)));
+            Harness.Click(form, "Back");
+            Assert.Equal("Sinistra", Harness.Get<TextBox>(form, "GestureNameTB").Text);
             Harness.Close(form);
         }
 

@@ -42,6 +42,14 @@ namespace RobowiiL.Tests
             Assert.InRange(shorter.GetX(101), 1600, 1681);
             Assert.Equal(shorter.GetPitchF()[40], shorter.GetPitch(101));
             Assert.True(shorter.GetPitch(3));
+
+            // Points between samples of a steady move stay on it, up to the last point.
+            Model steady = new Model("steady");
+            for (int i = 0; i < 97; i++)
+                steady.AddValue(5, 5, 5, false, false, false, 5, 5, 5);
+            steady.Interpolate();
+            for (int i = 3; i < 250; i++)
+                Assert.Equal(5, steady.GetX(i), 1);
         }
 
         [Fact]
@@ -59,6 +67,30 @@ namespace RobowiiL.Tests
 
             Assert.Equal("A", new Recognition(models).KNNRecognition(gesture));
             Assert.Equal("A", new Recognition(models).KNNRecognitionMatrix(gesture));
+        }
+
+        [Fact]
+        public void EachRecognitionCountsOnlyTheVotesOfItsOwnGesture()
+        {
+            Recognition recognition = new Recognition(new List<Model> { Steady("A", 0), Steady("B", 1), Steady("C", 3), Steady("D", 7) });
+            Model first = Levels(10, 20, 20, 200);
+            Model second = Levels(100, 110, 40, 0);
+            Assert.Equal("D", recognition.KNNRecognition(first));
+            Assert.Equal("D", recognition.KNNRecognitionMatrix(first));
+            Assert.Equal("B", recognition.KNNRecognition(second));
+            Assert.Equal("B", recognition.KNNRecognitionMatrix(second));
+        }
+
+        /// <summary>A gesture that holds 0, 1, 3 and 7 for these numbers of its 250 points.</summary>
+        private static Model Levels(params int[] points)
+        {
+            double[] levels = { 0, 1, 3, 7 };
+            Model gesture = new Model();
+            for (int level = 0; level < levels.Length; level++)
+                for (int i = 0; i < points[level]; i++)
+                    gesture.AddValue(levels[level], levels[level], levels[level], false, false, false, levels[level], levels[level], levels[level]);
+            gesture.Interpolate();
+            return gesture;
         }
 
         [Fact]
