@@ -17,14 +17,5 @@ namespace RobowiiL.Tests
             accept.PerformClick();
             return true;
         }
-
-        public static bool Cancel(Form dialog)
-        {
-            Button cancel = Harness.AllControls(dialog).OfType<Button>().FirstOrDefault(b => b.Text == "Cancel");
-            if (cancel == null)
-                return false;
-            cancel.PerformClick();
-            return true;
-        }
     }
 }

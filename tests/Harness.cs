@@ -95,10 +95,13 @@ namespace RobowiiL.Tests
             return answered;
         }
 
-        /// <summary>Presses the OK button of a message box.</summary>
-        public static bool Ok(Form dialog)
+        /// <summary>Presses the dialog's button with this text; false while the dialog has none.</summary>
+        public static bool Press(Form dialog, string text)
         {
-            AllControls(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            Button button = AllControls(dialog).OfType<Button>().FirstOrDefault(b => b.Text == text);
+            if (button == null)
+                return false;
+            button.PerformClick();
             return true;
         }
 

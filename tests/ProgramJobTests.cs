@@ -129,7 +129,7 @@ namespace RobowiiL.Tests
             Assert.Equal("Quadrato", Harness.Get<TextBox>(form, "GestureNameTB").Text);
 
             // Cancel keeps the models in memory.
-            Assert.True(Harness.WithDialog(() => Harness.Menu(form, "File", "Open"), dialog => FileDialogs.Cancel(dialog)));
+            Assert.True(Harness.WithDialog(() => Harness.Menu(form, "File", "Open"), dialog => Harness.Press(dialog, "Cancel")));
             Harness.Click(form, "Back");
             Assert.Equal("Sinistra", Harness.Get<TextBox>(form, "GestureNameTB").Text);
             Harness.Close(form);

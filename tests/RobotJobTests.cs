@@ -49,7 +49,7 @@ namespace RobowiiL.Tests
                 Harness.Click(form, "ConnectAll");
                 Assert.Equal("ConnectAll", Harness.Get<Button>(form, "ConnectAll").Text);
                 // Disconnected, the game does not start on the closed ports.
-                Assert.True(Harness.WithDialog(() => Harness.Click(form, "BTN_GAME_START"), dialog => dialog.Text == "Error connection" && Harness.Ok(dialog)));
+                Assert.True(Harness.WithDialog(() => Harness.Click(form, "BTN_GAME_START"), dialog => dialog.Text == "Error connection" && Harness.Press(dialog, "OK")));
                 Assert.Equal("Start game!", Harness.Get<Button>(form, "BTN_GAME_START").Text);
             });
         }
@@ -62,7 +62,7 @@ namespace RobowiiL.Tests
                 form.portName.Text = predator.Port;
                 Harness.Get<TextBox>(form, "portName2").Text = prey.Port;
                 System.Environment.SetEnvironmentVariable("WIIMOTE_INPUT", prey.Port + "-no-remote");
-                Assert.True(Harness.WithDialog(() => Harness.Click(form, "ConnectAll"), dialog => Harness.Ok(dialog) && dialog.Text == "NoWiimote Connected"));
+                Assert.True(Harness.WithDialog(() => Harness.Click(form, "ConnectAll"), dialog => Harness.Press(dialog, "OK") && dialog.Text == "NoWiimote Connected"));
                 Harness.Reports(Harness.Calibration());
                 ConnectAll(form, predator, prey);
                 Assert.Equal("Disconnect", Harness.Get<Button>(form, "ConnectAll").Text);
