@@ -41,8 +41,7 @@ namespace RobowiiL.Tests
             bool answered = Harness.WithDialog(() => Harness.Menu(form, "Info", "About"), dialog =>
             {
                 shown = dialog;
-                ((Button)dialog.Controls["OK"]).PerformClick();
-                return true;
+                return Harness.Press(dialog, "OK");
             });
             Assert.True(answered);
             Assert.StartsWith("About", shown.Text);
