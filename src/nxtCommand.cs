@@ -85,8 +85,6 @@ namespace RobowiiL
         {
             byte[] length = new byte[2];
             string opcode = "";
-            string Rx_msg = "";
-            string Rx_errMsg = "";
             byte[] Command = new byte[] { 0x00, 0x13, 0x0a, 0x00, 0x01 };
             length[0] = (byte)Command.Length;
 
@@ -106,7 +104,7 @@ namespace RobowiiL
             {
                 reply_length = bConn.ReadByte() + (0x100 * bConn.ReadByte());
             }
-            catch (TimeoutException timeex)
+            catch (TimeoutException)
             {
                 roboM.externwriteOnLog("Impossibile comunicare con l'NXT");
                 return 0;
@@ -124,7 +122,7 @@ namespace RobowiiL
                 {
                     try
                     { opcode += bConn.ReadByte().ToString("X2") + " "; }
-                    catch (TimeoutException timeex) { }
+                    catch (TimeoutException) { }
                 }
             }
             opcode += "\n";
@@ -137,8 +135,6 @@ namespace RobowiiL
         {
             byte[] length = new byte[2];
             string opcode = "";
-            string Rx_msg = "";
-            string Rx_errMsg = "";
             length[0] = (byte)Command.Length;
 
             opcode += "TX:";
@@ -157,8 +153,6 @@ namespace RobowiiL
                 int reply_length = bconnPredatore.ReadByte() + (0x100 * bconnPredatore.ReadByte());
 
                 opcode += "RX:";
-                int Rx_errcode = -1;
-
                 for (int i = 0; i < reply_length; i++)
                 {
                     opcode += bconnPredatore.ReadByte().ToString("X2") + " ";
@@ -191,8 +185,6 @@ namespace RobowiiL
                 int reply_length = bconn.ReadByte() + (0x100 * bconnPredatore.ReadByte());
 
                 opcode += "RX:";
-                int Rx_errcode = -1;
-
                 for (int i = 0; i < reply_length; i++)
                 {
                     opcode += bconn.ReadByte().ToString("X2") + " ";
@@ -238,7 +230,7 @@ namespace RobowiiL
             byte[] Command = new byte[] { 0x80, 0x09, 0x01, 0x03, 0x30, 0x37, 0x00, 0x00, 0x00, 0x00 };
             NXTSendCommandAndGetReply(Command);
             System.Threading.Thread.Sleep(1000);
-            bool win = TestWin();
+            TestWin();
         }
 
         public void resetRotate()
