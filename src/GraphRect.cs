@@ -57,7 +57,6 @@ namespace RobowiiL
         public void PaintGestureXYZ(Graphics paintevent, double[] coordX, double[] coordY, double[] coordZ)
         {
             Pen diffPen = new Pen(Color.Purple);
-            Pen testingPen = new Pen(Color.Green);
 
             double il = gf.Left + gf.Width / 2 + (coordY[0]-coordX[0] * 0.707) * 10;
             double ir;
@@ -76,7 +75,6 @@ namespace RobowiiL
 
             }
             diffPen.Dispose();
-            testingPen.Dispose();
         }
     }
 }

@@ -296,8 +296,7 @@ namespace RobowiiL
         /*Restituzione del roll interpolato */
         public Boolean GetRoll(int i)
         {
-            Boolean roll = rollInter[i];
-            return roll;
+            return rollInter[i];
         }
         public Boolean[] GetRoll()
         {
@@ -311,9 +310,8 @@ namespace RobowiiL
         }
         /*Restituzione del pitch interpolato */
         public Boolean GetPitch(int i)
-        {           
-            Boolean pitch = pitchInter[i];
-            return pitch;
+        {
+            return pitchInter[i];
         }
         public Boolean[] GetPitch()
         {
@@ -326,8 +324,7 @@ namespace RobowiiL
         }/*Restituzione del yaw interpolato */
         public Boolean GetYaw(int i)
         {
-            Boolean yaw = yawInter[i];
-            return yaw;
+            return yawInter[i];
         }
         public Boolean[] GetYaw()
         {

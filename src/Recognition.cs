@@ -258,7 +258,7 @@ namespace RobowiiL
                 int tmp = realGyroModel[j].GetCount();
                 for (int k = 0; k < realAccelModel.Count; k++)
                 {
-                    if (tmp == gyroCount && realAccelModel[k].GetName().ToString() == realGyroModel[j].GetName().ToString())
+                    if (tmp == gyroCount && realAccelModel[k].GetName() == realGyroModel[j].GetName())
                     {
                         retmodel = realGyroModel[j].GetName();
                         break;
@@ -274,7 +274,7 @@ namespace RobowiiL
                 int tmp = realAccelModel[j].GetCount();
                 for (int k = 0; k < realGyroModel.Count; k++)
                 {
-                    if (tmp == accelCount && realGyroModel[k].GetName().ToString() == realAccelModel[j].GetName().ToString())
+                    if (tmp == accelCount && realGyroModel[k].GetName() == realAccelModel[j].GetName())
                     {
                         return realAccelModel[j].GetName();
                     }
@@ -291,7 +291,7 @@ namespace RobowiiL
             {
                 found = false;
 
-                if (real[i].GetName().ToString() == ModelList[index[j]].GetName().ToString())
+                if (real[i].GetName() == ModelList[index[j]].GetName())
                 {
                     real[i].IncrementCount();
                     found = true;
@@ -375,9 +375,7 @@ namespace RobowiiL
 
                 }
             }
-            string s = LastModelRecognitionProva(ret);
-            
-                return s;
+            return LastModelRecognitionProva(ret);
         }
 
         public string LastModelRecognitionProva(int[] index)
@@ -396,7 +394,7 @@ namespace RobowiiL
                 {
                     found = false;
 
-                    if (realModel[j].GetName().ToString() == ModelList[index[i]].GetName().ToString())
+                    if (realModel[j].GetName() == ModelList[index[i]].GetName())
                     {
                         realModel[j].IncrementCount();
                         found = true;

@@ -152,8 +152,8 @@ namespace RobowiiL
 
         private void CreateNewModel()
         {
-            ModelList.Add(new Model(ComboModel.Text.ToString()));
-            GestureNameTB.Text = ComboModel.Text.ToString();
+            ModelList.Add(new Model(ComboModel.Text));
+            GestureNameTB.Text = ComboModel.Text;
         }
         public WiimoteCollection mWC;
         private nxtCommand nxtC;
@@ -484,7 +484,7 @@ namespace RobowiiL
             // through other paths.
             if (modelIndex > 0)
                 modelIndex--;
-            GestureNameTB.Text = ModelList[modelIndex].GetName().ToString();
+            GestureNameTB.Text = ModelList[modelIndex].GetName();
             PrintModel();
         }
 
@@ -496,7 +496,7 @@ namespace RobowiiL
                 modelIndex--;
             else if (modelIndex < ModelList.Count - 1)
                 modelIndex++;
-            GestureNameTB.Text = ModelList[modelIndex].GetName().ToString();
+            GestureNameTB.Text = ModelList[modelIndex].GetName();
             PrintModel();
         }
 
@@ -626,7 +626,6 @@ namespace RobowiiL
         protected override void OnPaint(PaintEventArgs paintEvnt)
         {
             Graphics gf = paintEvnt.Graphics;
-            Pen pe = new Pen(Color.White);
 
             gf.FillRectangle(Brushes.White, gfx.GetRect());
             gf.FillRectangle(Brushes.White, gfy.GetRect());
@@ -647,7 +646,6 @@ namespace RobowiiL
                 gfz.PaintGesture(gf, ModelList[modelIndex].GetZ(), ModelList[modelIndex].GetZF());
 
             }
-            pe.Dispose();
         }
 
         private delegate void writeOnLogDelegate(string text);
