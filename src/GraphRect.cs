@@ -44,12 +44,12 @@ namespace RobowiiL
             Pen diffPen = new Pen(Color.Purple,lineResult);
             Pen testingPen = new Pen(Color.Green, lineResult);
 
-            for (int i = 1; i < 250; i++)
+            for (int i = 1; i < Model.MAX; i++)
             {
-                paintevent.DrawLine(diffPen, gf.Left + (i - 1) * gf.Width / 250, (float)(gf.Top + gf.Height / 2 + coordI[i - 1] * gf.Height / 10),
-                        gf.Left + i * gf.Width / 250, (float)(gf.Top + gf.Height / 2 + coordI[i] * gf.Height / 10));
-                paintevent.DrawLine(testingPen, gf.Left + (i - 1) * gf.Width / 250, (float)(gf.Top + gf.Height / 2 + coordF[i - 1] * gf.Height / 10),
-                        gf.Left + i * gf.Width / 250, (float)(gf.Top + gf.Height / 2 + coordF[i] * gf.Height / 10));
+                paintevent.DrawLine(diffPen, gf.Left + (i - 1) * gf.Width / Model.MAX, (float)(gf.Top + gf.Height / 2 + coordI[i - 1] * gf.Height / 10),
+                        gf.Left + i * gf.Width / Model.MAX, (float)(gf.Top + gf.Height / 2 + coordI[i] * gf.Height / 10));
+                paintevent.DrawLine(testingPen, gf.Left + (i - 1) * gf.Width / Model.MAX, (float)(gf.Top + gf.Height / 2 + coordF[i - 1] * gf.Height / 10),
+                        gf.Left + i * gf.Width / Model.MAX, (float)(gf.Top + gf.Height / 2 + coordF[i] * gf.Height / 10));
             }
             diffPen.Dispose();
             testingPen.Dispose();
@@ -63,7 +63,7 @@ namespace RobowiiL
             double itop = gf.Top + gf.Height / 2 - (coordZ[0]-coordX[0]*0.707) * 10;
             double ibottom;
 
-            for (int i = 1; i < 250; i++)
+            for (int i = 1; i < Model.MAX; i++)
             {
 
 

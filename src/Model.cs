@@ -20,7 +20,7 @@ namespace RobowiiL
         /// Every per-sample array is allocated at this fixed length, so count, not the array
         /// length, tells how many raw samples are valid.
         /// </summary>
-        private const int MAX = 250; //MAX numero di punti per cui eseguire l'interpolazione
+        public const int MAX = 250; //MAX numero di punti per cui eseguire l'interpolazione
 
         private String classifierName; //nome della mossa 
 

@@ -42,7 +42,7 @@ namespace RobowiiL
             for (int q = 0; q < K; q++)
             {
                 coord = 0;
-                for (; coord < 250; coord++)
+                for (; coord < Model.MAX; coord++)
                 {
                     if (minAccelDistanceOfModels[q][coord] != (-1)) 
                     {
@@ -86,7 +86,7 @@ namespace RobowiiL
         {
             for (int i = 0; i < K; i++)
             {
-                for (int j = 0; j < 250; j++) 
+                for (int j = 0; j < Model.MAX; j++) 
                 {
                     minAccelDistanceOfModels[i][j]= (-1);
                     minGyroDistanceOfModels[i][j] = (-1);
@@ -109,14 +109,14 @@ namespace RobowiiL
 
             for(int i = 0; i < K; i++)
             {
-                minAccelDistanceOfModels[i] = new int[250];
-                minGyroDistanceOfModels[i] = new int[250];
+                minAccelDistanceOfModels[i] = new int[Model.MAX];
+                minGyroDistanceOfModels[i] = new int[Model.MAX];
             }
             InizializeDistanceModel(minAccelDistanceOfModels,minGyroDistanceOfModels);
 
             
 
-            for (; coord < 250; coord++)
+            for (; coord < Model.MAX; coord++)
             {
                 for (int q = 0; q < K; q++)
                 {
@@ -170,11 +170,11 @@ namespace RobowiiL
             for (; index < ModelList.Count; index++)
             {
                 Model tmpModel = ModelList[index];
-                accelDistanceOfModels[index] = new double[250];
-                gyroDistanceOfModels[index] = new double[250];
+                accelDistanceOfModels[index] = new double[Model.MAX];
+                gyroDistanceOfModels[index] = new double[Model.MAX];
 
                 coord = 0;
-                for (; coord < 250; coord++)
+                for (; coord < Model.MAX; coord++)
                 {
 
                     xM = model.GetX(coord);
@@ -320,7 +320,7 @@ namespace RobowiiL
             double ySpeedDiff = 0;
             Array.Clear(indexCount, 0, indexCount.Length);
 
-            for (coord = 0; coord < 250; coord++)
+            for (coord = 0; coord < Model.MAX; coord++)
             {
                 xM = model.GetX(coord);
                 yM = model.GetY(coord);
