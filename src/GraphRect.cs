@@ -23,22 +23,22 @@ namespace RobowiiL
             return this.gf;
         }
 
-        public void Paint(Graphics paintevent)
+        public void Paint(Graphics graphics)
         {
             Pen axesPen = new Pen(Color.Blue);
-            paintevent.DrawLine(axesPen, gf.Left, gf.Top + gf.Height / 2, gf.Right, gf.Top + gf.Height / 2);
+            graphics.DrawLine(axesPen, gf.Left, gf.Top + gf.Height / 2, gf.Right, gf.Top + gf.Height / 2);
             axesPen.Dispose();
         }
 
-        public void PaintXYZ(Graphics paintevent)
+        public void PaintXYZ(Graphics graphics)
         {
             Pen axesPen = new Pen(Color.Blue);
-            paintevent.DrawLine(axesPen, gf.Left, gf.Top + gf.Height / 2, gf.Right, gf.Top + gf.Height / 2);
-            paintevent.DrawLine(axesPen, gf.Left + gf.Width / 2, gf.Top, gf.Left + gf.Width / 2, gf.Bottom);
-            paintevent.DrawLine(axesPen, gf.Left, gf.Bottom, gf.Right, gf.Top);
+            graphics.DrawLine(axesPen, gf.Left, gf.Top + gf.Height / 2, gf.Right, gf.Top + gf.Height / 2);
+            graphics.DrawLine(axesPen, gf.Left + gf.Width / 2, gf.Top, gf.Left + gf.Width / 2, gf.Bottom);
+            graphics.DrawLine(axesPen, gf.Left, gf.Bottom, gf.Right, gf.Top);
             axesPen.Dispose();
         }
-        public void PaintGesture(Graphics paintevent, double[] coordI, double[] coordF)
+        public void PaintGesture(Graphics graphics, double[] coordI, double[] coordF)
         {
             float lineResult = 2f;
             Pen diffPen = new Pen(Color.Purple,lineResult);
@@ -46,15 +46,15 @@ namespace RobowiiL
 
             for (int i = 1; i < Model.MAX; i++)
             {
-                paintevent.DrawLine(diffPen, gf.Left + (i - 1) * gf.Width / Model.MAX, (float)(gf.Top + gf.Height / 2 + coordI[i - 1] * gf.Height / 10),
+                graphics.DrawLine(diffPen, gf.Left + (i - 1) * gf.Width / Model.MAX, (float)(gf.Top + gf.Height / 2 + coordI[i - 1] * gf.Height / 10),
                         gf.Left + i * gf.Width / Model.MAX, (float)(gf.Top + gf.Height / 2 + coordI[i] * gf.Height / 10));
-                paintevent.DrawLine(testingPen, gf.Left + (i - 1) * gf.Width / Model.MAX, (float)(gf.Top + gf.Height / 2 + coordF[i - 1] * gf.Height / 10),
+                graphics.DrawLine(testingPen, gf.Left + (i - 1) * gf.Width / Model.MAX, (float)(gf.Top + gf.Height / 2 + coordF[i - 1] * gf.Height / 10),
                         gf.Left + i * gf.Width / Model.MAX, (float)(gf.Top + gf.Height / 2 + coordF[i] * gf.Height / 10));
             }
             diffPen.Dispose();
             testingPen.Dispose();
         }
-        public void PaintGestureXYZ(Graphics paintevent, double[] coordX, double[] coordY, double[] coordZ)
+        public void PaintGestureXYZ(Graphics graphics, double[] coordX, double[] coordY, double[] coordZ)
         {
             Pen diffPen = new Pen(Color.Purple);
 
@@ -69,7 +69,7 @@ namespace RobowiiL
 
                 ir = gf.Left + gf.Width / 2 + (coordY[i]-coordX[i] * 0.707) * 10;
                 ibottom = gf.Top + gf.Height / 2  - (coordZ[i]-coordX[i] * 0.707) * 10;
-                paintevent.DrawLine(diffPen, (float)il, (float)itop, (float)ir, (float)ibottom);
+                graphics.DrawLine(diffPen, (float)il, (float)itop, (float)ir, (float)ibottom);
                 il = ir;
                 itop = ibottom;
 

@@ -159,8 +159,8 @@ namespace RobowiiL
             double zsM;
             int coord = 0;
             int index = 0;
-            double xDiff = 0;
-            double xsDiff = 0;
+            double accelDiff = 0;
+            double gyroDiff = 0;
             double[][] accelDistanceOfModels = new double[ModelList.Count][];
             double[][] gyroDistanceOfModels = new double[ModelList.Count][];
             Array.Clear(accelIndexCount, 0, accelIndexCount.Length);
@@ -184,11 +184,11 @@ namespace RobowiiL
                     ysM = model.GetYSpeed(coord);
                     zsM = model.GetZSpeed(coord);
 
-                    xDiff = CoordDistance(xM, yM, zM, tmpModel.GetX(coord), tmpModel.GetY(coord), tmpModel.GetZ(coord));
-                    xsDiff = SpeedDistance(xsM, ysM, zsM, tmpModel.GetXSpeed(coord), tmpModel.GetYSpeed(coord), tmpModel.GetZSpeed(coord));
+                    accelDiff = CoordDistance(xM, yM, zM, tmpModel.GetX(coord), tmpModel.GetY(coord), tmpModel.GetZ(coord));
+                    gyroDiff = SpeedDistance(xsM, ysM, zsM, tmpModel.GetXSpeed(coord), tmpModel.GetYSpeed(coord), tmpModel.GetZSpeed(coord));
 
-                    accelDistanceOfModels[index][coord] = xDiff;
-                    gyroDistanceOfModels[index][coord] = xsDiff;
+                    accelDistanceOfModels[index][coord] = accelDiff;
+                    gyroDistanceOfModels[index][coord] = gyroDiff;
                     
 
 
@@ -314,10 +314,10 @@ namespace RobowiiL
             int coord = 0;
             int index = 0;
             int minIndex = 0;
-            double xCoordDiff = 0;
-            double xSpeedDiff = 0;
-            double yCoordDiff = 0;
-            double ySpeedDiff = 0;
+            double minCoordDiff = 0;
+            double minSpeedDiff = 0;
+            double coordDiff = 0;
+            double speedDiff = 0;
             Array.Clear(indexCount, 0, indexCount.Length);
 
             for (coord = 0; coord < Model.MAX; coord++)
@@ -335,22 +335,22 @@ namespace RobowiiL
                 Model tmpModel = ModelList[0];
                 minIndex = 0;
 
-                xCoordDiff = CoordDistance(xM, yM, zM, tmpModel.GetX(coord), tmpModel.GetY(coord), tmpModel.GetZ(coord));
-                xSpeedDiff = SpeedDistance(xsM, ysM, zsM, tmpModel.GetXSpeed(coord), tmpModel.GetYSpeed(coord), tmpModel.GetZSpeed(coord));
+                minCoordDiff = CoordDistance(xM, yM, zM, tmpModel.GetX(coord), tmpModel.GetY(coord), tmpModel.GetZ(coord));
+                minSpeedDiff = SpeedDistance(xsM, ysM, zsM, tmpModel.GetXSpeed(coord), tmpModel.GetYSpeed(coord), tmpModel.GetZSpeed(coord));
 
                 index = 1;
                 for (; index < ModelList.Count; index++)
                 {
                     tmpModel = ModelList[index];
-                    yCoordDiff = CoordDistance(xM, yM, zM, tmpModel.GetX(coord), tmpModel.GetY(coord), tmpModel.GetZ(coord));
-                    ySpeedDiff = SpeedDistance(xsM, ysM, zsM, tmpModel.GetXSpeed(coord), tmpModel.GetYSpeed(coord), tmpModel.GetZSpeed(coord));
+                    coordDiff = CoordDistance(xM, yM, zM, tmpModel.GetX(coord), tmpModel.GetY(coord), tmpModel.GetZ(coord));
+                    speedDiff = SpeedDistance(xsM, ysM, zsM, tmpModel.GetXSpeed(coord), tmpModel.GetYSpeed(coord), tmpModel.GetZSpeed(coord));
 
 
-                    if ((yCoordDiff < xCoordDiff) && ySpeedDiff < xSpeedDiff)
+                    if ((coordDiff < minCoordDiff) && speedDiff < minSpeedDiff)
                     {
                         minIndex = index;
-                        xSpeedDiff = ySpeedDiff;
-                        xCoordDiff = yCoordDiff;
+                        minSpeedDiff = speedDiff;
+                        minCoordDiff = coordDiff;
                     }
 
                 }
